@@ -106,6 +106,7 @@ public class AdMobAdd : MonoBehaviour
 	{
 		if ( AdMobAdd._inst != null && AdMobAdd._inst._interstitial.IsLoaded() )
 		{
+			AdMobAdd._inst._interstitial.Show();
 		}
 	}
 }

@@ -570,7 +570,7 @@ public class BowlingSystem : MonoBehaviour
 			else if ( idFrame+1 < _currentFrame )
 			{
 
-				if ( IsStrike(idFrame+1) || IsSpare(idFrame+1) )
+				if ( IsStrike(idFrame+1) )
 				{
 					if ( idFrame+1 == FRAME_NUM - 1 ) // 最終行
 					{
