@@ -228,6 +228,7 @@ public class BowlingSystem : MonoBehaviour
 						_gameScore += GetTotalScore();
 						if ( _gameRound == ROUND_NUM )
 						{
+							this.needResetPins = false;
 							_textScore.text = _gameScore.ToString();
 							this.eventFiveRoundEnd.Invoke();
 						}
