@@ -17,10 +17,10 @@ public class Player
 	/// </summary>
 	private const int MAX_STEPS = 3000;
 
-	public const string COMMANDS = "Commands: throw DX DY, ball next, ball prev, weight up, weight down, curl reset, mute, name TEXT, regist, share, ranking, ranking next, ranking prev, ranking close";
+	private const string COMMANDS = "Commands: throw DX DY, ball next, ball prev, weight up, weight down, curl reset, mute, name TEXT, regist, share, ranking, ranking next, ranking prev, ranking close";
 
 	public BowlingSystem _game;
-	public HighScoreTable _ranking;
+	private HighScoreTable _ranking;
 
 	public static void Main()
 	{
@@ -65,27 +65,23 @@ public class Player
 	/// </summary>
 	public string Command( string line )
 	{
-		string[] words = line.Trim().Split( ' ', 2 );
-		string rest = words.Length > 1 ? words[1].Trim() : "";
-		if ( words[0] == "throw" && !ResultShown && rest.Split( ' ' ).Length == 2 && rest.Split( ' ' ).All( w => int.TryParse( w, out _ ) ) )
+		string[] words = line.Trim().Split( ' ' );
+		int dx, dy;
+		if ( words[0] == "throw" && ResultShown )
 		{
-			Throw( int.Parse( rest.Split( ' ' )[0] ), int.Parse( rest.Split( ' ' )[1] ) );
+			return "The result covers the lane.";
 		}
-		else if ( words[0] == "name" && ResultShown )
+		if ( ( words[0] == "name" || line == "regist" || line == "share" ) && !ResultShown )
 		{
-			_game._inputRankName.text = rest;
+			return "The result is not shown yet.";
 		}
-		else if ( line == "regist" && ResultShown )
+		if ( words[0] == "throw" && words.Length == 3 && int.TryParse( words[1], out dx ) && int.TryParse( words[2], out dy ) )
 		{
-			_game.OnClickRegistScore();
+			Throw( dx, dy );
 		}
-		else if ( line == "share" && ResultShown )
+		else if ( words[0] == "name" )
 		{
-			_game.OnClickSocial();
-		}
-		else if ( words[0] == "throw" || words[0] == "name" || line == "regist" || line == "share" )
-		{
-			return ResultShown ? "The result covers the lane." : "Not now: " + line + "\n" + COMMANDS;
+			_game._inputRankName.text = line.Trim().Substring( 4 ).Trim();
 		}
 		else if ( !Click( line ) )
 		{
@@ -96,7 +92,7 @@ public class Player
 	}
 
 	/// <summary>
-	/// Clicks a button of the ball selector, the sound toggle or the ranking screen.
+	/// Clicks a button of the ball selector, the sound toggle, the result or the ranking screen.
 	/// </summary>
 	private bool Click( string line )
 	{
@@ -107,6 +103,8 @@ public class Player
 			case "weight up": _game._ball.UpBounds(); break;
 			case "weight down": _game._ball.DownBounds(); break;
 			case "curl reset": _game.OnClickCleat(); break;
+			case "regist": _game.OnClickRegistScore(); break;
+			case "share": _game.OnClickSocial(); break;
 			case "mute":
 				_game._toggleAudio.isOn = !_game._toggleAudio.isOn;
 				_game.AudioEnable();

@@ -83,6 +83,7 @@ public static class Scenes
 		CSTweenPosition sweep = system._laneBar.gameObject.AddComponent<CSTweenPosition>();
 		sweep.From = new Vector3( 0, 165, 0 );
 		sweep.To = new Vector3( 0, -190, 0 );
+		// Four rows from the head pin at z 18.4, pins 0.6 apart across and 0.52 between rows.
 		system._pinObjects = new PinObject[10];
 		for ( int row = 0, pin = 0; row < 4; row++ )
 		{

@@ -12,7 +12,6 @@ public class ScaleEffect : MonoBehaviour
 		GetComponent<CSTweenScale>().Play();
 	}
 
-	// Update is called once per frame
 	void Update()
 	{
 		// The tween switches itself off when it has finished, and the effect hides with it.

@@ -10,7 +10,7 @@ public class StartTests : GameTest
 		Assert.Contains( "1[6] 2[]", screen );
 		Assert.Contains( "Pins standing: 4 6 7 10", screen );
 		Assert.Contains( "Lamps lit: 1", screen );
-		Assert.StartsWith( "Not now: regist", Commands( "regist" ) );
+		Assert.Equal( "The result is not shown yet.", Commands( "regist" ) );
 		Assert.StartsWith( "Commands:", Commands( "bowl" ) );
 	}
 
