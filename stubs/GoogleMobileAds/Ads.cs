@@ -92,11 +92,25 @@ namespace GoogleMobileAds.Api
 			}
 		}
 
-		void IAdListener.FireAdLoaded() { }
-		void IAdListener.FireAdFailedToLoad( string message ) { }
-		void IAdListener.FireAdOpened() { }
-		void IAdListener.FireAdClosing() { }
-		void IAdListener.FireAdLeftApplication() { }
+		void IAdListener.FireAdLoaded()
+		{
+		}
+
+		void IAdListener.FireAdFailedToLoad( string message )
+		{
+		}
+
+		void IAdListener.FireAdOpened()
+		{
+		}
+
+		void IAdListener.FireAdClosing()
+		{
+		}
+
+		void IAdListener.FireAdLeftApplication()
+		{
+		}
 	}
 }
 
