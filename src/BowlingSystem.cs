@@ -290,7 +290,7 @@ public class BowlingSystem : MonoBehaviour
 				this._dragState = DragState.None;
 				this._objBallSelector.SetActive( true );
 			}
-			else if ( 0.5f <= prevRoundTime && ( _nextRoundTime > 0.5f ) )
+			else if ( prevRoundTime <= 0.5f && ( _nextRoundTime > 0.5f ) )
 			{
 				if ( this.needResetPins )
 				{
