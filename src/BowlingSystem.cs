@@ -822,7 +822,7 @@ public class BowlingSystem : MonoBehaviour
 		if ( this._dragState== DragState.None)
 		{
 			_dragBall = ball;
-			this.dragStarTo( _dragBall, ConvertWorld( eventData.position ) );
+			this.dragStartTo( _dragBall, ConvertWorld( eventData.position ) );
 			this._dragState = DragState.Drag;
 		}
 	}
@@ -846,7 +846,7 @@ public class BowlingSystem : MonoBehaviour
 
 	}
 
-	private void dragStarTo( Ball ball, Vector3 worldPos )
+	private void dragStartTo( Ball ball, Vector3 worldPos )
 	{
 		Transform canvas = ball.transform.parent;
 		this._dragPosition = canvas.worldToLocalMatrix.MultiplyPoint( worldPos );
