@@ -362,13 +362,13 @@ public class BowlingSystem : MonoBehaviour
 	/// </summary>
 	private void HitPin( PinObject pinT, PinObject pin )
 	{
-		Vector3 posBall = pinT._realPosition;
-		pin.HitBall( posBall );
+		Vector3 posT = pinT._realPosition;
+		pin.HitBall( posT );
 
 		Vector3 posPin = pin._realPosition;
 
 		float mass = pin.Mass + pinT.Mass;
-		Vector3 heading = posPin - posBall;
+		Vector3 heading = posPin - posT;
 		heading.y = 0;
 		if ( heading.z < 0 )
 		{
@@ -376,8 +376,8 @@ public class BowlingSystem : MonoBehaviour
 		}
 		heading = heading.normalized;
 
-		Vector3 ballVel = pinT.Velocity;
-		float k = Vector3.Dot( heading, ballVel );
+		Vector3 velT = pinT.Velocity;
+		float k = Vector3.Dot( heading, velT );
 		Vector3 velPin = heading * k * (pinT.Mass / mass );
 		pin.Velocity = velPin;
 	}
