@@ -193,7 +193,7 @@ public class BowlingSystem : MonoBehaviour
 					if ( LeftPinsCount() == 0 )
 					{
 						needResetPins = true;
-						if ( _hitPins == 10 )
+						if ( _hitPins == PIN_NUM )
 						{
 							// ストライク演出
 							_effStrike.Play();
@@ -209,7 +209,7 @@ public class BowlingSystem : MonoBehaviour
 				  	// Last frame: a third ball is allowed only if the first two together reach 10;
 				  	// otherwise the frame ends after ball two.
 				  	int throwCount = 1;
-					if ( _frameScore[_currentFrame][0]+_frameScore[_currentFrame][1] >= 10 )
+					if ( _frameScore[_currentFrame][0]+_frameScore[_currentFrame][1] >= PIN_NUM )
 					{
 						// 2投で終わらせる２通りパターン、１回目２回目合わせて１０本以上
 						throwCount = 2;
@@ -473,7 +473,7 @@ public class BowlingSystem : MonoBehaviour
 	private bool IsStrike( int idFrame)
 	{
 		int[] scores = this._frameScore[idFrame];
-		if ( scores[0] == 10 )
+		if ( scores[0] == PIN_NUM )
 		{
 			return true;
 		}
@@ -486,7 +486,7 @@ public class BowlingSystem : MonoBehaviour
 		{
 			int[] scores = this._frameScore[idFrame];
 			int totalPin = scores[0] + scores[1];
-			if ( totalPin == 10 )
+			if ( totalPin == PIN_NUM )
 			{
 				return true;
 			}
@@ -678,13 +678,13 @@ public class BowlingSystem : MonoBehaviour
 					int score1, score2;
 					GetNextScore( idFrame, out score1 );
 					GetNextScoreTwo( idFrame, out score2 );
-					return 10 + score1 + score2;
+					return PIN_NUM + score1 + score2;
 				}
 				else if ( IsSpare( idFrame ) )
 				{
 					int score1;
 					GetNextScore( idFrame, out score1 );
-					return 10 + score1;
+					return PIN_NUM + score1;
 				}
 			}
 			int r = 0;
@@ -736,7 +736,7 @@ public class BowlingSystem : MonoBehaviour
 						frame._textOneScore[j].text = j == 0 ? "X" : "/";
 					}
 				}
-				else if ( i < FRAME_NUM -1 && s == 10 )
+				else if ( i < FRAME_NUM -1 && s == PIN_NUM )
 				{
 					frame._textOneScore[j].text = "/";
 				}
