@@ -626,7 +626,6 @@ public class BowlingSystem : MonoBehaviour
 		}
 		if ( idFrame < _currentFrame )
 		{
-			int[] scores = _frameScore[idFrame];
 			if ( IsStrike( idFrame ) )
 			{
 				int score1, score2;
